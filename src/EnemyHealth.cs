@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms.Impl;
 
 /// <summary>
 /// Enemy death handling with optional bomb drops, a death sound and release of a carried item.
