@@ -31,7 +31,7 @@ namespace UnityEngine
             return hitInfo.collider is not null;
         }
 
-        internal static IEnumerable<Collider> Colliders() =>
+        internal static List<Collider> Colliders() =>
             Engine.Active().SelectMany(o => o.components.OfType<Collider>()).Where(c => c.enabled).ToList();
 
         internal static void Step()
@@ -42,7 +42,7 @@ namespace UnityEngine
                 if ((rb.constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
                 rb.transform.position += v * Time.fixedDeltaTime;
             }
-            var colliders = Colliders().ToList();
+            List<Collider> colliders = Colliders();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
