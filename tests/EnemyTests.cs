@@ -71,22 +71,28 @@ public class EnemyTests : SceneTest
     }
 
     [Fact]
-    public void DeadEnemiesDropAHeartOneTimeInFiveElseABombOneTimeInTwo()
+    public void DeadEnemiesDropAHeartOneTimeInFiveElseABombOrRupeeOneTimeInTwo()
     {
         Dungeon();
-        GameObject bomb = Make("bomb_pickup");
-        Engine.MakePrefab(bomb);
+        GameObject bomb = Make("bomb_pickup"), heart = Make("plain_heart"), rupee = Make("plain_rupee");
+        foreach (GameObject prefab in new[] { bomb, heart, rupee }) Engine.MakePrefab(prefab);
         for (int i = 0; i < 100; i++)
         {
             EnemyHealth health = Foe(20, 20).GetComponent<EnemyHealth>();
             health.DropBombs = true;
             health.BombPickup = bomb;
             health.health = 0;
+            Health plain = Make("plain", 20, 20, "enemy").AddComponent<Health>();
+            plain.DestroyOnDeath = true;
+            plain.restoration_heart = heart;
+            plain.rupee = rupee;
         }
         Run(2);
         Assert.InRange(Count("heart(Clone)"), 12, 28);
         Assert.InRange(Count("bomb_pickup(Clone)"), 30, 50);
         Assert.Equal(0, Count("rupee(Clone)"));
+        Assert.InRange(Count("plain_heart(Clone)"), 12, 28);
+        Assert.InRange(Count("plain_rupee(Clone)"), 30, 50);
     }
 
     [Fact]
