@@ -18,10 +18,11 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             float nearest = float.MaxValue;
+            direction = direction.normalized;
             foreach (Collider c in Colliders())
             {
                 if (c.isTrigger || (layerMask & 1 << c.gameObject.layer) == 0) continue;
-                float entry = c.Entry(origin, direction.normalized);
+                float entry = c.Entry(origin, direction);
                 if (entry >= 0 && entry <= maxDistance && entry < nearest)
                 {
                     nearest = entry;
