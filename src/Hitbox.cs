@@ -21,9 +21,11 @@ public class Hitbox : MonoBehaviour
         invulnerable_until = Time.time + invulnerable_time;
         GetComponent<Health>().Damage(damage);
 
-        // Pushed back along the knockback vector unless a collider lies in the way.
+        // Pushed back along the knockback vector unless a collider lies in the way, up to where the
+        // player's box would end.
         Vector3 dir = ((Vector3)knockback).normalized;
-        if (!Physics.Raycast(transform.position, dir, knockback_dist))
+        float half_size = Mathf.Abs(Vector2.Dot(GetComponent<BoxCollider>().size, dir)) / 2;
+        if (!Physics.Raycast(transform.position, dir, knockback_dist + half_size))
         {
             transform.position += dir * knockback_dist;
             GetComponent<ArrowKeyMovement>().setPos(transform.position);

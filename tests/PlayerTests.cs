@@ -52,19 +52,28 @@ public class PlayerTests : SceneTest
     [Fact]
     public void AnEnemysTouchHurtsOnceAndKnocksBack()
     {
-        Dungeon();
-        GameObject enemy = Foe(7, 2.5f);
-        Run(2);
+        Dungeon(7, 4);
+        Run(5, KeyCode.DownArrow);
+        GameObject enemy = Foe(7, 4.1f);
+        Run(1, KeyCode.DownArrow);
+        Assert.Equal(2f, Get<Health>().health);
+        Assert.True(player.transform.position.y < 3);
+        // Knocked back mid-step, it walks back onto the grid and stops beside the wall.
+        Run(100, KeyCode.DownArrow);
         Assert.Equal(new Vector3(7, 1), player.transform.position);
         Assert.Equal("Health: 2", DungeonScene.health_text.text);
-        // The wall below stops the knockback, so the touch goes on.
-        enemy.GetComponent<RandomGridMovement>().enabled = false;
+        // Gliding down beside the wall, a push from above would end in the wall, so it is not taken.
+        Run(13, KeyCode.UpArrow);
+        Run(5, KeyCode.DownArrow);
+        enemy.transform.position = new Vector3(7, 2.1f);
+        Run(1, KeyCode.DownArrow);
+        Assert.Equal(1f, Get<Health>().health);
+        Assert.InRange(player.transform.position.y, 1, 1.6f);
+        Assert.Contains("sound: low_health", output.ToString());
+        // The touch goes on, but hits are ignored for the invulnerable time.
         enemy.transform.position = new Vector3(7, 1.5f);
         Run(30);
-        Assert.Equal(2f, Get<Health>().health);
-        Run(30);
         Assert.Equal(1f, Get<Health>().health);
-        Assert.Contains("sound: low_health", output.ToString());
     }
 
     [Fact]
