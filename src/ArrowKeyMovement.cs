@@ -22,22 +22,22 @@ public class ArrowKeyMovement : GridMovement
         if (Input.GetKey(KeyCode.UpArrow) && tran.position == pos)
         {
             moveUp(ref pos);
-            snap();
+            roundPosition(ref pos);
         }
         else if (Input.GetKey(KeyCode.DownArrow) && tran.position == pos)
         {
             moveDown(ref pos);
-            snap();
+            roundPosition(ref pos);
         }
         else if (Input.GetKey(KeyCode.LeftArrow) && tran.position == pos)
         {
             moveLeft(ref pos);
-            snap();
+            roundPosition(ref pos);
         }
         else if (Input.GetKey(KeyCode.RightArrow) && tran.position == pos)
         {
             moveRight(ref pos);
-            snap();
+            roundPosition(ref pos);
         }
         transform.position = Vector3.MoveTowards(transform.position, pos, Time.deltaTime * movement_speed);
     }
@@ -48,11 +48,5 @@ public class ArrowKeyMovement : GridMovement
     public void setPos(Vector3 newpos)
     {
         pos = newpos;
-    }
-
-    // Puts the target back on multiples of step_size, as RandomGridMovement does.
-    private void snap()
-    {
-        pos = new Vector3(Mathf.Round(pos.x / step_size) * step_size, Mathf.Round(pos.y / step_size) * step_size, pos.z);
     }
 }

@@ -100,4 +100,19 @@ public class GridMovement : Movement
         walkOnWater = val;
     }
 
+    protected void roundPosition(ref Vector3 pos){
+        pos = new Vector3(round(pos.x), round(pos.y), 0.0f);
+    }
+    /// <summary>
+    /// Snaps to multiples of step_size. With step 0.5, 2.3 gives round(4.6) = 5, so 2.5. A zero
+    /// step leaves the value unchanged.
+    /// </summary>
+    protected float round(float num){
+        if(step_size != 0f){
+            return Mathf.Round(num * 1f / step_size) / (1f / step_size);
+        }
+        else{
+            return num;
+        }
+    }
 }
