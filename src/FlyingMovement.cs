@@ -40,7 +40,7 @@ public class FlyingMovement : Movement
     {
         // Picks a new heading when the leg is done or a wall or door lies within the next step
         // plus 0.1. It repeats until the heading is clear.
-        while (dist_covered >= flight_dist || Physics.Raycast(transform.position, travel_direction, Time.fixedDeltaTime * (vel+0.1f), (int) collision_mask))
+        while (dist_covered >= flight_dist || Physics.Raycast(transform.position, travel_direction, Time.deltaTime * (vel+0.1f), (int) collision_mask))
         {
             travel_direction = PickDirection();
             dist_covered = 0;
@@ -66,9 +66,9 @@ public class FlyingMovement : Movement
         }
         
         // The target is 100 units out so MoveTowards never stops short. Each step covers
-        // fixedDeltaTime × vel.
-        transform.position = Vector3.MoveTowards(transform.position, transform.position + (travel_direction * 100), Time.fixedDeltaTime * vel);
-        dist_covered += Time.fixedDeltaTime * vel;
+        // deltaTime × vel.
+        transform.position = Vector3.MoveTowards(transform.position, transform.position + (travel_direction * 100), Time.deltaTime * vel);
+        dist_covered += Time.deltaTime * vel;
         
     }
 
@@ -81,9 +81,9 @@ public class FlyingMovement : Movement
     {
         while (vel < movement_speed)
         {
-            // Rises 0.1 per frame, so reaching a movement_speed of 1 takes 10 frames. The
+            // Rises 5 per second, so reaching a movement_speed of 1 takes 0.2 s. The
             // assignment after the loop removes overshoot.
-            vel += 0.1f;
+            vel += 5 * Time.deltaTime;
             yield return null;
         }
         vel = movement_speed;
@@ -96,8 +96,8 @@ public class FlyingMovement : Movement
     {
         while (vel > 0)
         {
-            // Falls 0.02 per frame, so going from 1 to 0 takes about 50 frames.
-            vel -= 0.02f;
+            // Falls 1 per second, so going from 1 to 0 takes about 1 s.
+            vel -= Time.deltaTime;
             yield return null;
         }
         vel = 0;

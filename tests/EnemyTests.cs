@@ -133,6 +133,16 @@ public class EnemyTests : SceneTest
             Assert.InRange(flyer.position.y, 0.5f, 9.5f);
         }
         Assert.NotEqual(new Vector3(7, 5), flyer.position);
+        // At 144 frames a second a frame's step shrinks with the frame time.
+        Time.deltaTime = 1f / 144;
+        float longest = 0;
+        for (int frame = 0; frame < 2000; frame++)
+        {
+            Vector3 before = flyer.position;
+            Run(1);
+            longest = System.Math.Max(longest, (flyer.position - before).magnitude);
+        }
+        Assert.InRange(longest, 0.9f / 144, 1.1f / 144);
     }
 
     [Fact]
