@@ -21,6 +21,7 @@ public class Pushable : MonoBehaviour
     private bool movable;
 
     private Vector3 original_pos;
+    private GameObject new_door_instance;
     void Start()
     {    
         elapsed_time = 0.0f;
@@ -31,7 +32,7 @@ public class Pushable : MonoBehaviour
     private void OnTriggerStay(Collider other) {
         if(movable){
             if(enemyPushableOnly ){
-                if(other.CompareTag("enemy")){
+                if(other.CompareTag("enemy") && other.GetComponent<MindControlMovement>() != null){
                     if(TryingToMove()){
                         // OnTriggerStay runs once per physics step. With 0.02 s steps and
                         // push_time 1, that is about 50 steps.
@@ -134,17 +135,20 @@ public class Pushable : MonoBehaviour
         }
         if(new_door != null){
             // The new door uses the old door's position and rotation. The old door stays inactive.
-            Instantiate(new_door, door.transform.position, door.transform.rotation);
+            new_door_instance = Instantiate(new_door, door.transform.position, door.transform.rotation);
         }
         AudioSource.PlayClipAtPoint(unlock_secret_sound, Camera.main.transform.position);
     }
 
     /// <summary>
-    /// Puts the block back, closes its door again and allows one more push.
+    /// Puts the block back, closes its door again, removes the new door and allows one more push.
     /// </summary>
     public void Reset(){
         if(isTrigger && door != null){
             door.gameObject.SetActive(true);
+        }
+        if(new_door_instance != null){
+            Destroy(new_door_instance);
         }
         transform.position = original_pos;
         movable = true;

@@ -134,6 +134,14 @@ public class WeaponTests : SceneTest
         Assert.False(controlled.GetComponent<MindControlMovement>().IsControlled());
         Assert.True(controlled.GetComponent<RandomGridMovement>().enabled);
         Assert.True(Get<ArrowKeyMovement>().enabled);
+        // An enemy that the ray gun can't take over doesn't push it.
+        controlled.SetActive(false);
+        pushable.Reset();
+        GameObject bat = Make("bat", 9, 7, "enemy");
+        bat.AddComponent<Rigidbody>();
+        DungeonScene.Box(bat, 0.8f, 0.8f, true);
+        Run(60, KeyCode.LeftArrow);
+        Assert.Equal(new Vector3(8, 7), block.transform.position);
     }
 
     [Fact]
