@@ -40,12 +40,11 @@ public class FlyingMovement : Movement
     {
         // Picks a new heading when the leg is done or a wall or door lies within the next step
         // plus 0.1. It repeats until the heading is clear.
-        while (dist_covered >= flight_dist || Physics.Raycast(transform.position, travel_direction, Time.deltaTime * (vel+0.1f), (int) collision_mask))
+        while (dist_covered >= flight_dist || Physics.Raycast(transform.position, travel_direction, Time.deltaTime * (vel+0.1f), collision_mask))
         {
             travel_direction = PickDirection();
             dist_covered = 0;
         }
-        Vector3 target = transform.position + (travel_direction * 100);
 
         // Ramp up and down of vel from 0 to movement_speed and vice versa
         if (num == -1 && (!executing))

@@ -27,12 +27,7 @@ public class ProjectileHitDetector : MonoBehaviour {
             // the side.
             var dot = float.PositiveInfinity;
             if (collision.gameObject.GetComponent<GridMovement>() != null) {
-                dot = Vector2.Dot(
-                    attack_dir,
-                    new Vector2(
-                        collision.gameObject.GetComponent<GridMovement>().GetDirection().x,
-                        collision.gameObject.GetComponent<GridMovement>().GetDirection().y
-                    ));
+                dot = Vector2.Dot(attack_dir, collision.gameObject.GetComponent<GridMovement>().GetDirection());
             }
             Debug.Log(dot);
 
@@ -44,7 +39,7 @@ public class ProjectileHitDetector : MonoBehaviour {
             else if (KB != null) {
                 if (CompareTag("sword") || CompareTag("arrow")) {
                     Debug.Log("knockback");
-                    KB.Knock(new Vector2(attack_dir.x, attack_dir.y));
+                    KB.Knock(attack_dir);
                 }
             }
 

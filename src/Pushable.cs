@@ -46,7 +46,6 @@ public class Pushable : MonoBehaviour
                             Vector3 dir = pushDirection(other);
 
                             MindControlMovement cc = other.GetComponent<MindControlMovement>();
-                            float movement_step = cc.step_size;
                             float movement_speed = cc.movement_speed;
 
                             // The block moves at the pusher's speed.
@@ -66,7 +65,6 @@ public class Pushable : MonoBehaviour
                     Vector3 dir = pushDirection(other);
 
                     ArrowKeyMovement cc = other.GetComponent<ArrowKeyMovement>();
-                    float movement_step = cc.step_size;
                     float movement_speed = cc.movement_speed;
 
                     StartCoroutine(MoveBlock(transform.position + dir, movement_speed));
