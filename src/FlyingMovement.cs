@@ -17,7 +17,7 @@ public class FlyingMovement : Movement
     private float dist_covered;
     private LayerMask collision_mask;
     private float elapsed_time;
-    private float num;
+    private float phase;
     private float vel;
     bool executing;
 
@@ -29,9 +29,9 @@ public class FlyingMovement : Movement
         travel_direction = PickDirection();
         collision_mask = LayerMask.GetMask("Wall", "Door");
         vel = 0;
-        // The integer Random.Range excludes its max, so num is -1, 0 or 1: ramp down, ramp up or
+        // The integer Random.Range excludes its max, so phase is -1, 0 or 1: ramp down, ramp up or
         // hold.
-        num = Random.Range(-1, 2);
+        phase = Random.Range(-1, 2);
 
     }
 
@@ -47,18 +47,18 @@ public class FlyingMovement : Movement
         }
 
         // Ramp up and down of vel from 0 to movement_speed and vice versa
-        if (num == -1 && (!executing))
+        if (phase == -1 && (!executing))
         {
             executing = true;
             StartCoroutine(SpeedRampDown());
         }
-        else if (num == 0 && (!executing))
+        else if (phase == 0 && (!executing))
         {
             executing = true;
             StartCoroutine(SpeedRampUp());
 
         }
-        else if (num > 0 && (!executing))
+        else if (phase > 0 && (!executing))
         {
             executing = true;
             StartCoroutine(MovementWait());
@@ -87,7 +87,7 @@ public class FlyingMovement : Movement
         }
         vel = movement_speed;
         executing = false;
-        num = Random.Range(-1, 2);
+        phase = Random.Range(-1, 2);
 
     }
 
@@ -101,7 +101,7 @@ public class FlyingMovement : Movement
         }
         vel = 0;
         executing = false;
-        num = Random.Range(-1, 2);
+        phase = Random.Range(-1, 2);
     }
 
     private IEnumerator MovementWait()
@@ -116,6 +116,6 @@ public class FlyingMovement : Movement
             yield return new WaitForSeconds(6);
         }
         executing = false;
-        num = Random.Range(-1, 2);
+        phase = Random.Range(-1, 2);
     }
 }

@@ -5,7 +5,7 @@ public class TargetHitDetection : MonoBehaviour
 
     public GameObject door;
     public GameObject new_door;
-    private bool spawnedDoor = false;
+    private bool doorOpened = false;
     public AudioClip unlock_secret_sound;
 
     // Start is called before the first frame update
@@ -23,12 +23,12 @@ public class TargetHitDetection : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // The flag makes a second boomerang hit do nothing, so the unlock sound plays only once.
-        if (other.gameObject.CompareTag("boomerangWeapon") && !spawnedDoor)
+        if (other.gameObject.CompareTag("boomerangWeapon") && !doorOpened)
         {
             // The door is hidden, not destroyed, so it stays in the scene and can be shown again.
             door.gameObject.SetActive(false);
             AudioSource.PlayClipAtPoint(unlock_secret_sound, Camera.main.transform.position);
-            spawnedDoor = true;
+            doorOpened = true;
             
         }
     }
